@@ -1,0 +1,8 @@
+namespace Deploy
+{
+    internal enum Mode
+    {
+        deploy = 0,
+        undeploy
+    }
+}
