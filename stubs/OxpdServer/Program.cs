@@ -13,7 +13,7 @@ foreach (string action in new[] { "deploy", "undeploy" })
     {
         IFormCollection form = await request.ReadFormAsync();
         string printer = form["printerAddress"];
-        string password = string.IsNullOrEmpty(printer) ? null : app.Configuration["Printers:" + printer];
+        string password = app.Configuration["Printers:" + printer];
         if (password == null)
             return Results.Json(new { error = $"Printer '{printer}' can not be reached." }, statusCode: 400);
         if (password != form["password"])
