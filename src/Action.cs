@@ -34,7 +34,7 @@ namespace Deploy
             {
                 if (opts.TrustAllCert == true)
                 {
-                    httpClientHandler.ServerCertificateCustomValidationCallback = delegate (HttpRequestMessage httpRequestMessage, System.Security.Cryptography.X509Certificates.X509Certificate2 cert, System.Security.Cryptography.X509Certificates.X509Chain certChain, System.Net.Security.SslPolicyErrors policyErrors) { return true; };
+                    httpClientHandler.ServerCertificateCustomValidationCallback = delegate (HttpRequestMessage httpRequestMessage, X509Certificate2 cert, X509Chain certChain, SslPolicyErrors policyErrors) { return true; };
                 }
                 using (HttpClient httpClient = new HttpClient(httpClientHandler))
                 {
